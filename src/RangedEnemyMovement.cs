@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps its distance: it backs away when within backOff, otherwise it heads for a point offset
+/// from the player.
+/// </summary>
+public class RangedEnemyMovement : MonoBehaviour {
+
+	NavMeshAgent moveAgent;
+	
+	GameObject player;
+	
+	EnemyHealth eh;
+	EnemyRangedAttack era;
+
+	public float backOff = 5.0f;
+
+	public bool stunned;
+
+	// Use this for initialization
+	void Start () {
+		moveAgent = GetComponent<NavMeshAgent>();
+		player = GameObject.FindGameObjectWithTag("Player");
+		eh = GetComponent<EnemyHealth>();
+		era = GetComponent<EnemyRangedAttack>();
+		moveAgent.updateRotation = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (!eh.dead && !era.isFiring && !stunned) {
+			Vector3 dirToCall = transform.position - player.transform.position;
+			if(dirToCall.magnitude <= backOff){
+				// Moves one more offset-length further away from the player.
+				moveAgent.SetDestination (transform.position + dirToCall);
+			}
+			else{
+				// Aims at the mirror point on the far side of the player.
+				moveAgent.SetDestination (player.transform.position + dirToCall );
+			}
+		}
+		else {
+			// Kills any physics drift while firing, stunned or dead.
+			rigidbody.velocity = Vector3.zero;
+			rigidbody.angularVelocity = Vector3.zero;
+		}
+	}
+}
