@@ -36,7 +36,7 @@ public static class Program {
 		for (int i = 0; i < n && !Engine.quit; i++) Engine.Step();
 	}
 
-	// Keys joined by '+'; Mouse0, Mouse1 and Mouse2 are the mouse buttons. One frame runs after
+	// Keys joined by '+'; Mouse0, Mouse1 and Mouse2 are the mouse buttons. The next frame sees
 	// the release.
 	public static void Hold (string keys, int frames) {
 		foreach (string k in keys.Split('+')) {
@@ -48,7 +48,6 @@ public static class Program {
 			if (k.StartsWith("Mouse")) Input.ReleaseMouse(int.Parse(k.Substring(5)));
 			else Input.Release(Enum.Parse<KeyCode>(k, true));
 		}
-		Frames(1);
 	}
 
 	// Puts the cursor over a point of the ground plane.

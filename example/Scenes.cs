@@ -70,7 +70,8 @@ public static class Scenes {
 	// A solid enemy: the spawners' prefabs, and the base of the others.
 	static GameObject Enemy (string name, float x, float z, int health, int weakness) {
 		GameObject go = Box(Obj(name, x, z, "Enemy"), 1, 2, 1);
-		go.AddComponent<Rigidbody>();
+		// Drag stops a flung enemy after a few units.
+		go.AddComponent<Rigidbody>().drag = 5;
 		go.AddComponent<Renderer>();
 		EnemyHealth eh = go.AddComponent<EnemyHealth>();
 		eh.health = health;
@@ -220,6 +221,7 @@ public static class Scenes {
 		target.AddComponent<CameraShake>();
 		GameObject cam = Obj("Main Camera", 0, 0, "MainCamera", target);
 		cam.transform.localPosition = new Vector3(0, 0, -20);
+		cam.transform.localRotation = Quaternion.identity;
 		cam.AddComponent<Camera>().orthographicSize = 10;
 
 		Box(Obj("Ground", 0, 0, "World"), 300, 1, 300).transform.position = new Vector3(0, -2.5f, 0);
