@@ -23,7 +23,7 @@ public class BossActivateEnemies : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(bh.health <= limit) {
+		if(index <= limit) {
 			foreach(GameObject ita in itemsToActivate) {
 				ita.SetActive(true);
 			}

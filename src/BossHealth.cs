@@ -106,9 +106,9 @@ public class BossHealth : MonoBehaviour {
 		}
 
 		else {
-			// lastDamage is not reset, so a later burn waits until deltaTime passes its old value
-			// plus one second.
+			// lastDamage is reset too, so a later burn ticks like the first.
 			deltaTime=0;
+			lastDamage = -10.0f;
 			burning = false;
 		}
 	}
@@ -126,6 +126,7 @@ public class BossHealth : MonoBehaviour {
 		
 		else {
 			deltaTime=0;
+			lastElectricDamage = -10.0f;
 			electric = false;
 		}
 	}

@@ -84,6 +84,7 @@ public class BossObjectiveHealth : MonoBehaviour {
 		
 		else {
 			deltaTime=0;
+			lastDamage = -10.0f;
 			burning = false;
 		}
 	}
@@ -101,6 +102,7 @@ public class BossObjectiveHealth : MonoBehaviour {
 		
 		else {
 			deltaTime=0;
+			lastElectricDamage = -10.0f;
 			electric = false;
 		}
 	}

@@ -144,6 +144,7 @@ public class EnemyHealth : MonoBehaviour {
 
 		else {
 			deltaTime=0;
+			lastFireDamage = -10.0f;
 			burning = false;
 		}
 	}
@@ -168,6 +169,7 @@ public class EnemyHealth : MonoBehaviour {
 		
 		else {
 			deltaTime=0;
+			lastElectricDamage = -10.0f;
 			electric = false;
 			if(bem!=null){
 				bem.stunned=false;
@@ -205,6 +207,7 @@ public class EnemyHealth : MonoBehaviour {
 		
 		else {
 			flung=false;
+			deltaTime=0;
 			fireOnce = true;
 			if(bem!=null){
 				bem.stunned=false;

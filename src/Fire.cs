@@ -9,7 +9,7 @@ public class Fire : MonoBehaviour {
 
 	private float deltaTime;
 	/// <summary>
-	/// Starts far below zero so the very first frame of the first contact already deals damage.
+	/// Starts far below zero so the very first frame of each contact already deals damage.
 	/// </summary>
 	private float lastDamage = -10f;
 
@@ -37,6 +37,7 @@ public class Fire : MonoBehaviour {
 		}else{
 			
 			deltaTime = 0;
+			lastDamage = -10f;
 		
 		}
 	}

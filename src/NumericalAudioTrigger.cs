@@ -33,9 +33,8 @@ public class NumericalAudioTrigger : MonoBehaviour {
 				enemies.Remove(en);
 			}
 		}
-		// There is no saved-flag check here, so the clip restarts every frame while the count
-		// matches.
-		if (enemies.Count == trigger) {
+		// The saved flag keeps the clip from playing again.
+		if (enemies.Count == trigger && PlayerPrefs.GetInt (sourceReference) != 1) {
 			source.Play ();
 			play=true;
 

@@ -376,6 +376,8 @@ public class PlayerAttack : MonoBehaviour {
 				if(attackHit.collider.GetComponent<EnemyHealth>() != null){
 					
 					attackHit.collider.GetComponent<EnemyHealth>().Hurt(damage);
+
+					ElementalDamage(damageType, attackHit.collider.GetComponent<EnemyHealth>());
 								
 				}
 				

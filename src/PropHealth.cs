@@ -91,7 +91,7 @@ public class PropHealth : MonoBehaviour {
 	}
 	
 	IEnumerator Hurting() {
-		mr.material = null;
+		mr.material.color = Color.red;
 		yield return new WaitForSeconds(0.5f);
 		mr.material.color = Color.white;
 	}

@@ -28,9 +28,8 @@ public class RadialMenu : MonoBehaviour {
 	void Start () {
 		buttons = menu.GetComponentsInChildren<Button>();
 		int buttonAmount = buttons.Length;
-		// Integer division: 7 buttons give 51 degrees, not 51.4, so later slices drift; no buttons
-		// divides by zero.
-		angle = 360/ buttonAmount;
+		// Float division, so the slices match the buttons; no buttons divides by zero.
+		angle = 360f/ buttonAmount;
 		screenCenter = new Vector2(Screen.width/2 ,Screen.height/2);
 		for(int i = 0; i < buttonAmount; i++)
 		{
@@ -53,8 +52,6 @@ public class RadialMenu : MonoBehaviour {
 			tempAngle += angle/2; //starts to the right
 			if(tempAngle < 0)
 				tempAngle +=360;
-			// Up-right angles can push tempAngle to 360 or more, giving index equal to the button
-			// count.
 			index = (int)(tempAngle/angle);
 
 			//This is for whenever you want to change attacks

@@ -4,7 +4,7 @@ public class SpawnBarrier : MonoBehaviour {
 
 	public GameObject barrier;
 	/// <summary>
-	/// passed is never set here, so the barrier is re-enabled on every player entry.
+	/// Set on the first player entry, so the barrier rises only once.
 	/// </summary>
 	private bool passed;
 
@@ -19,6 +19,7 @@ public class SpawnBarrier : MonoBehaviour {
 		//once the player crosses, the barrier is triggered
 		if(other.tag == "Player" && !passed) {
 			barrier.SetActive(true);
+			passed = true;
 		}
 	}
 

@@ -32,9 +32,8 @@ public class SpawnEnemyWaves : MonoBehaviour {
 		if (spawnTimer >= spawnTime || wave.Count == 0) {
 			foreach(Transform t in spawnPoints){
 				Debug.Log("spawning");
-				// Random.Range on ints excludes the maximum, so the last prefab in toSpawn is
-				// never chosen.
-				Rigidbody spawned = Instantiate(toSpawn[Random.Range(0,toSpawn.Length-1)],t.position, t.rotation)as Rigidbody;
+				// Random.Range on ints excludes the maximum, so every prefab in toSpawn can come.
+				Rigidbody spawned = Instantiate(toSpawn[Random.Range(0,toSpawn.Length)],t.position, t.rotation)as Rigidbody;
 				wave.Add(spawned);
 				// Weakness is 1 or 2 only (fire or shock), never 3 (fling).
 				spawned.GetComponent<EnemyHealth>().weakness = Random.Range(1,3);

@@ -1,0 +1,151 @@
+using UnityEngine;
+using Xunit;
+using static PlayerTests;
+
+// The mended faults: each of these failed before its mend.
+public class FaultTests {
+
+	static void Place (float x, float z) {
+		Player().transform.position = new Vector3(x, 0, z);
+		Program.Frames(1);
+	}
+
+	[Fact]
+	public void WavesCanBringEveryPrefab () {
+		Program.Start("Part1");
+		Find("WaveSpawner").GetComponent<SpawnEnemyWaves>().spawnTime = 0.02f;
+		Program.Frames(20);
+		Assert.Contains(Engine.objects, o => o.name == "Brute(Clone)");
+	}
+
+	[Fact]
+	public void RadialSlicesMatchTheButtons () {
+		Program.Start("Part1");
+		// 27 degrees below the right-hand axis: the last of the 7 buttons.
+		Input.mousePosition = new Vector3(960 + 100 * Mathf.Cos(-0.471f), 540 + 100 * Mathf.Sin(-0.471f), 0);
+		Program.Hold("Mouse2", 5);
+		Program.Frames(1);
+		Assert.True(Logged("You have selected: 6"));
+	}
+
+	[Fact]
+	public void NumericalTriggerPlaysOnce () {
+		Program.Start("Part1");
+		Find("Grunt1").GetComponent<EnemyHealth>().health = 0;
+		Find("Grunt2").GetComponent<EnemyHealth>().health = 0;
+		Program.Frames(3);
+		AudioSource voice = Find("VoiceOver3").audio;
+		Assert.True(voice.isPlaying);
+		Program.Frames(110);
+		Assert.False(voice.isPlaying);
+	}
+
+	[Fact]
+	public void SpawnBarrierRisesOnlyOnTheFirstCrossing () {
+		Program.Start("Part1");
+		GameObject gate = Find("Gate");
+		Assert.False(gate.activeSelf);
+		Place(32, 0);
+		Assert.True(gate.activeSelf);
+		gate.SetActive(false);
+		Place(20, 0);
+		Place(32, 0);
+		Assert.False(gate.activeSelf);
+	}
+
+	[Fact]
+	public void BossItemsShowWhenTheCopiedHealthIsLow () {
+		Program.Start("Part1");
+		Assert.False(Find("Add1").activeSelf);
+		Program.Frames(5);
+		Assert.False(Find("Add1").activeSelf);
+		Find("Boss").GetComponent<BossHealth>().health = 150;
+		Program.Frames(2);
+		Assert.True(Find("Add1").activeSelf);
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void StatusesAndFireWorkAgain () {
+		Program.Start("Part1");
+		EnemyHealth grunt = Find("Grunt1").GetComponent<EnemyHealth>();
+		grunt.burning = true;
+		Program.Frames(510);
+		Assert.False(grunt.burning);
+		int health = grunt.health;
+		grunt.burning = true;
+		Program.Frames(2);
+		Assert.Equal(health - 3, grunt.health);
+		Program.Frames(510);
+
+		grunt.electric = true;
+		Program.Frames(340);
+		health = grunt.health;
+		grunt.electric = true;
+		Program.Frames(2);
+		Assert.Equal(health - 2, grunt.health);
+		Program.Frames(340);
+
+		grunt.flung = true;
+		Program.Frames(340);
+		Assert.False(grunt.flung);
+		grunt.electric = true;
+		Program.Frames(50);
+		Assert.True(grunt.electric);
+
+		BossObjectiveHealth weak = Find("WeakPoint1").GetComponent<BossObjectiveHealth>();
+		weak.electric = true;
+		Program.Frames(60);
+		health = weak.health;
+		weak.electric = true;
+		Program.Frames(2);
+		Assert.Equal(health - 1, weak.health);
+
+		BossHealth boss = Find("Boss").GetComponent<BossHealth>();
+		boss.health = 1000;
+		boss.burning = true;
+		Program.Frames(1510);
+		health = boss.health;
+		boss.burning = true;
+		Program.Frames(2);
+		Assert.Equal(health - 10, boss.health);
+
+		PlayerHealth ph = Player().GetComponent<PlayerHealth>();
+		Place(30, 10);
+		Place(20, 0);
+		Place(30, 10);
+		Assert.Equal(94, ph.health);
+	}
+
+	[Fact]
+	public void PunchesSetStatuses () {
+		Program.Start("Part1");
+		EnemyHealth grunt1 = Find("Grunt1").GetComponent<EnemyHealth>();
+		grunt1.health = 250;
+		Place(38.7f, 3);
+		Program.Aim(45, 3);
+		Program.Hold("Mouse0", 1);
+		// 100, and the first tick of the burn.
+		Assert.Equal(147, grunt1.health);
+		Assert.True(grunt1.burning);
+
+		Place(38.7f, -3);
+		Program.Aim(45, -3);
+		Program.Hold("Q", 1);
+		Program.Hold("Mouse0", 1);
+		Program.Frames(5);
+		Assert.True(Find("Grunt2").GetComponent<EnemyHealth>().flung);
+		Assert.True(Find("Grunt2").transform.position.x > 40.5f);
+	}
+
+	[Fact]
+	public void PropFlashesRedThenWhite () {
+		Program.Start("Part1");
+		Renderer pylon = Find("Pylon1").GetComponent<Renderer>();
+		Find("Pylon1").GetComponent<PropHealth>().Hurt(10);
+		Assert.Equal(Color.red, pylon.material.color);
+		Program.Frames(26);
+		Assert.Equal(Color.white, pylon.material.color);
+		Assert.Equal(0, Engine.errors);
+	}
+}
