@@ -64,6 +64,7 @@ public class RadialMenu : MonoBehaviour {
 			}
 		} else {
 			menu.SetActive(false);
+			menuActive = false;
 			mouseAngle = Vector2.zero;	
 		}
 
