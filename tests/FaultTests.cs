@@ -5,11 +5,6 @@ using static PlayerTests;
 // The mended faults: each of these failed before its mend.
 public class FaultTests {
 
-	static void Place (float x, float z) {
-		Player().transform.position = new Vector3(x, 0, z);
-		Program.Frames(1);
-	}
-
 	[Fact]
 	public void WavesCanBringEveryPrefab () {
 		Program.Start("Part1");
