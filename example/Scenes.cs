@@ -71,7 +71,7 @@ public static class Scenes {
 	static GameObject Enemy (string name, float x, float z, int health, int weakness) {
 		GameObject go = Box(Obj(name, x, z, "Enemy"), 1, 2, 1);
 		// Drag stops a flung enemy after a few units.
-		go.AddComponent<Rigidbody>().drag = 5;
+		go.AddComponent<Rigidbody>().drag = 2;
 		go.AddComponent<Renderer>();
 		EnemyHealth eh = go.AddComponent<EnemyHealth>();
 		eh.health = health;
@@ -234,9 +234,9 @@ public static class Scenes {
 		level.AddComponent<SetPause>();
 		level.AddComponent<SetPlayerAbilities>();
 
-		// West: the rush zones.
-		Box(Obj("RushOn", -6, 0), 1, 4, 6, true).AddComponent<ToggleRush>().onOff = true;
-		Box(Obj("RushOff", -12, 0), 1, 4, 6, true).AddComponent<ToggleRush>();
+		// South west: the rush zones.
+		Box(Obj("RushOn", -6, -10), 1, 4, 6, true).AddComponent<ToggleRush>().onOff = true;
+		Box(Obj("RushOff", -12, -10), 1, 4, 6, true).AddComponent<ToggleRush>();
 
 		// North row, z = 10.
 		GameObject shake = Box(Obj("ShakeZone", -10, 10), 2, 4, 2, true);

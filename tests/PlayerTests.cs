@@ -34,7 +34,7 @@ public class PlayerTests {
 		// Facing north east turns the body to 270 degrees: its forward points along -x.
 		Assert.Equal(-1, Player().transform.TransformDirection(Vector3.forward).x, 3);
 
-		Player().transform.position = new Vector3(-4, 0, 0);
+		Player().transform.position = new Vector3(-4, 0, -10);
 		Program.Hold("S+A", 20);
 		Assert.Equal(7.5f, Player().GetComponent<PlayerControl>().moveMag);
 		Program.Hold("S+A", 80);
