@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static PlayerTests;
+using static Scene;
 
 // Jobs 5 to 11: powers, weaknesses, enemy health, melee and ranged enemies, wake-up zones.
 public class CombatTests {

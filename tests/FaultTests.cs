@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using static PlayerTests;
+using static Scene;
 
 // The mended faults: each of these failed before its mend.
 public class FaultTests {

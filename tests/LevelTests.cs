@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static PlayerTests;
+using static Scene;
 
 // Jobs 12 to 16 and 18 to 20: barriers, the boss, spawners, voice-overs, camera, fire, HUD, start.
 public class LevelTests {

@@ -1,21 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Jobs 1 to 4 and 17, through the example's scenes.
 public class PlayerTests {
-
-	public static GameObject Find (string name) { return Engine.objects.Find(o => o.name == name); }
-	public static GameObject Player () { return GameObject.FindGameObjectWithTag("Player"); }
-	public static bool Logged (string line) { return Engine.log.Contains(line); }
-	public static T Get<T> (string name) where T : Component { return Find(name).GetComponent<T>(); }
-
-	public static void Place (float x, float z) {
-		Player().transform.position = new Vector3(x, 0, z);
-		Program.Frames(1);
-	}
 
 	[Fact]
 	public void MoveFollowsTheTurnedKeysAndRushZones () {
