@@ -94,6 +94,12 @@ public static class Program {
 		}
 		if (Camera.main != null) head += " | camera " + Camera.main.transform.position + " offset " + Camera.main.transform.localPosition;
 		lines.Add(head + " | errors " + Engine.errors);
+		GameObject hud = Engine.objects.Find(o => o.name == "HealthBar" && o.activeInHierarchy);
+		if (hud != null) {
+			Text left = Engine.objects.Find(o => o.name == "LeftPower").GetComponent<Text>();
+			lines.Add("  hud: health bar " + hud.GetComponent<Slider>().value + " at " + hud.transform.position + " size " + ((RectTransform)hud.transform).sizeDelta
+				+ " | power texts " + left.fontSize + "pt at " + left.transform.position + (GameObject.FindGameObjectWithTag("PlayerUI").GetComponent<RadialMenu>().menuActive ? " | radial menu open" : ""));
+		}
 
 		Dictionary<EnemyHealth, EnemyHealthBar> bars = new Dictionary<EnemyHealth, EnemyHealthBar>();
 		foreach (GameObject go in Engine.objects) {
