@@ -29,10 +29,9 @@ public static class Scenes {
 		return go;
 	}
 
-	static GameObject Box (GameObject go, float x, float y, float z, bool trigger = false) {
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = new Vector3(x, y, z);
-		box.isTrigger = trigger;
+	// Boxes for the ground and the walls; spheres for the rest.
+	static GameObject Box (GameObject go, float x, float y, float z) {
+		go.AddComponent<BoxCollider>().size = new Vector3(x, y, z);
 		return go;
 	}
 
@@ -68,8 +67,11 @@ public static class Scenes {
 	static Color[] States () { return new[] { Color.red, Color.white }; }
 
 	// A solid enemy: the spawners' prefabs, and the base of the others.
-	static GameObject Enemy (string name, float x, float z, int health, int weakness) {
-		GameObject go = Box(Obj(name, x, z, "Enemy"), 1, 2, 1);
+	static GameObject Enemy (string name, float x, float z, int health, int weakness, float range = 0) {
+		GameObject go = Obj(name, x, z, "Enemy");
+		// A ranged attack's trigger must be the first sphere.
+		if (range > 0) Sphere(go, range, true);
+		Sphere(go, 1, false);
 		// Drag stops a flung enemy after a few units.
 		go.AddComponent<Rigidbody>().drag = 2;
 		go.AddComponent<Renderer>();
@@ -98,16 +100,17 @@ public static class Scenes {
 	}
 
 	static GameObject Ranged (string name, float x, float z, int weakness, GameObject shot) {
-		GameObject go = Enemy(name, x, z, 60, weakness);
-		Sphere(go, 5, true);
+		GameObject go = Enemy(name, x, z, 60, weakness, 5);
 		Agent(go, 0);
 		go.AddComponent<EnemyRangedAttack>().projectile = shot;
 		go.AddComponent<RangedEnemyMovement>();
 		return go;
 	}
 
-	static GameObject Prop (string name, float x, float z, int health, float width) {
-		GameObject go = Box(Obj(name, x, z, "Enemy"), 1, 2, width);
+	static GameObject Prop (string name, float x, float z, int health, bool wall) {
+		GameObject go = Obj(name, x, z, "Enemy");
+		if (wall) Box(go, 1, 2, 6);
+		else Sphere(go, 1, false);
 		go.AddComponent<Renderer>();
 		PropHealth ph = go.AddComponent<PropHealth>();
 		ph.health = health;
@@ -116,7 +119,7 @@ public static class Scenes {
 	}
 
 	static GameObject WeakPoint (string name, float x, float z) {
-		GameObject go = Box(Obj(name, x, z, "Enemy"), 1, 2, 1);
+		GameObject go = Sphere(Obj(name, x, z, "Enemy"), 1, false);
 		go.AddComponent<Renderer>();
 		BossObjectiveHealth boh = go.AddComponent<BossObjectiveHealth>();
 		boh.health = 50;
@@ -126,7 +129,7 @@ public static class Scenes {
 	}
 
 	static GameObject Portal (string name, float x, float z) {
-		GameObject go = Box(Obj(name, x, z), 2, 4, 2, true);
+		GameObject go = Sphere(Obj(name, x, z), 1.5f, true);
 		go.AddComponent<LoadLevelbyName>().LevelName = Next();
 		return go;
 	}
@@ -197,7 +200,7 @@ public static class Scenes {
 		Button("Quit", pause, pma.Quit);
 
 		// The player.
-		GameObject player = Box(Obj("Player", 0, 0, "Player"), 1, 2, 1);
+		GameObject player = Sphere(Obj("Player", 0, 0, "Player"), 1, false);
 		player.AddComponent<Rigidbody>();
 		player.AddComponent<Animator>();
 		player.AddComponent<SpriteRenderer>();
@@ -213,7 +216,7 @@ public static class Scenes {
 		pa.rightPower = right;
 		pa.speed = 12;
 		// In front of the body, whose forward points behind it.
-		pa.muzzle = Obj("Muzzle", 0, -1, "Untagged", player).transform;
+		pa.muzzle = Obj("Muzzle", 0, -1.5f, "Untagged", player).transform;
 
 		GameObject target = Obj("CameraTarget", 0, 0, "CameraTarget");
 		target.transform.rotation = Quaternion.Euler(90, 45, 0);
@@ -235,11 +238,11 @@ public static class Scenes {
 		level.AddComponent<SetPlayerAbilities>();
 
 		// South west: the rush zones.
-		Box(Obj("RushOn", -6, -10), 1, 4, 6, true).AddComponent<ToggleRush>().onOff = true;
-		Box(Obj("RushOff", -12, -10), 1, 4, 6, true).AddComponent<ToggleRush>();
+		Sphere(Obj("RushOn", -6, -10), 2, true).AddComponent<ToggleRush>().onOff = true;
+		Sphere(Obj("RushOff", -12, -10), 2, true).AddComponent<ToggleRush>();
 
 		// North row, z = 10.
-		GameObject shake = Box(Obj("ShakeZone", -10, 10), 2, 4, 2, true);
+		GameObject shake = Sphere(Obj("ShakeZone", -10, 10), 1.5f, true);
 		shake.AddComponent<CameraShakeTrigger>();
 		GameObject vo1 = Sphere(Obj("VoiceOver1", 0, 10), 2, true);
 		Voice(vo1);
@@ -250,7 +253,7 @@ public static class Scenes {
 		GameObject pickup = Sphere(Obj("Pickup", 20, 10, "Pickup"), 0.5f, false);
 		pickup.AddComponent<Renderer>();
 		pickup.AddComponent<HealthPickup>().restore = 25;
-		GameObject fire = Box(Obj("Fire", 30, 10), 3, 4, 3, true);
+		GameObject fire = Sphere(Obj("Fire", 30, 10), 1.5f, true);
 		fire.AddComponent<Renderer>();
 		fire.AddComponent<Fire>();
 		Portal("Portal", 40, 10);
@@ -273,19 +276,19 @@ public static class Scenes {
 		GameObject grunt2 = Melee("Grunt2", 40, -3, 3);
 		GameObject archer = Ranged("Archer", 46, 0, 2, enemyShot);
 		GameObject[] pack = { grunt1, grunt2, archer };
-		Box(Obj("WakeZone", 30, 0), 1, 4, 10, true).AddComponent<ActivateEnemies>().enemies = pack;
+		Sphere(Obj("WakeZone", 31, 0), 3, true).AddComponent<ActivateEnemies>().enemies = pack;
 		GameObject gate = Box(Obj("Gate", 28, 0), 1, 4, 10);
-		Box(Obj("GateTrigger", 32, 0), 1, 4, 10, true).AddComponent<SpawnBarrier>().barrier = gate;
+		Sphere(Obj("GateTrigger", 34, 0), 3, true).AddComponent<SpawnBarrier>().barrier = gate;
 		GameObject vo3 = Obj("VoiceOver3", 36, 0);
 		Voice(vo3);
 		NumericalAudioTrigger nat = vo3.AddComponent<NumericalAudioTrigger>();
 		nat.sourceID = 3;
 		nat.trigger = 1;
 		nat.enemies = new List<GameObject>(pack);
-		Prop("Barricade", 52, 0, 100, 6).AddComponent<ActivateBarrier>().enemies = new List<GameObject>(pack);
+		Prop("Barricade", 52, 0, 100, true).AddComponent<ActivateBarrier>().enemies = new List<GameObject>(pack);
 		GameObject objectives = Obj("ObjectiveGate", 60, 0);
 		Box(Obj("Barrier", 60, 0, "Untagged", objectives), 1, 4, 10);
-		objectives.AddComponent<ObjectiveTrigger>().objectives = new List<GameObject> { Prop("Pylon1", 56, 4, 50, 1), Prop("Pylon2", 56, -4, 50, 1) };
+		objectives.AddComponent<ObjectiveTrigger>().objectives = new List<GameObject> { Prop("Pylon1", 56, 4, 50, false), Prop("Pylon2", 56, -4, 50, false) };
 
 		GameObject wp1 = WeakPoint("WeakPoint1", 70, 5), wp2 = WeakPoint("WeakPoint2", 70, -5);
 		Box(Obj("BossDoor", 64, 0), 1, 4, 10).AddComponent<DeactivateBarrier>().objectives = new List<BossObjectiveHealth> { wp1.GetComponent<BossObjectiveHealth>(), wp2.GetComponent<BossObjectiveHealth>() };
@@ -301,7 +304,7 @@ public static class Scenes {
 		foreach (GameObject item in bae.itemsToActivate) item.SetActive(false);
 		bae.limit = 150;
 		bae.index = 300;
-		GameObject boss = Box(Obj("Boss", 76, 0, "Enemy"), 2, 2, 2);
+		GameObject boss = Sphere(Obj("Boss", 76, 0, "Enemy"), 1.5f, false);
 		boss.AddComponent<Renderer>();
 		BossHealth bh = boss.AddComponent<BossHealth>();
 		bh.health = 300;

@@ -54,7 +54,7 @@ public class CombatTests {
 
 		// The bolt stops at the portal: Grunt2 behind it is spared.
 		Find("Grunt1").transform.position = new Vector3(36, 0, 10);
-		Find("Grunt2").transform.position = new Vector3(44, 0, 10);
+		Find("Grunt2").transform.position = new Vector3(45, 0, 10);
 		FaceEast(33, 10);
 		Program.Hold("E", 1);
 		Program.Aim(36, 10);
@@ -83,7 +83,7 @@ public class CombatTests {
 	public void WeaknessesBurnShockAndFling () {
 		Program.Start("Part1");
 		EnemyHealth grunt1 = Get<EnemyHealth>("Grunt1");
-		FaceEast(33, 3);
+		FaceEast(35.5f, 3);
 		Program.Aim(45, 3);
 		Program.Hold("Mouse1", 1);
 		Program.Frames(40);
