@@ -25,11 +25,7 @@ namespace UnityEngine {
 
 		// Starts over: no objects, no saved prefs, frame 0.
 		public static void Reset () {
-			foreach (GameObject go in objects.ToArray()) Kill(go);
-			objects.Clear();
-			coroutines.Clear();
-			pending.Clear();
-			Physics.Reset();
+			Clear();
 			Input.Reset();
 			PlayerPrefs.DeleteAll();
 			Random.InitState(1);
@@ -44,14 +40,18 @@ namespace UnityEngine {
 
 		// Destroys every scene object and runs the host's builder for the level.
 		public static void Load (string level) {
+			Clear();
+			Application.loadedLevelName = level;
+			if (scenes.TryGetValue(level, out Action build)) build();
+			else Error(new ArgumentException("Level '" + level + "' couldn't be loaded"));
+		}
+
+		static void Clear () {
 			foreach (GameObject go in objects.ToArray()) Kill(go);
 			objects.Clear();
 			coroutines.Clear();
 			pending.Clear();
 			Physics.Reset();
-			Application.loadedLevelName = level;
-			if (scenes.TryGetValue(level, out Action build)) build();
-			else Error(new ArgumentException("Level '" + level + "' couldn't be loaded"));
 		}
 
 		// Keeps a GameObject out of the scene, for Instantiate to copy.
