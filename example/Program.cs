@@ -76,7 +76,7 @@ public static class Program {
 				case "aim": Aim(float.Parse(w[1]), float.Parse(w[2])); return null;
 				case "click": return Click(string.Join(" ", w.Skip(1))) ? null : "no button " + w[1];
 			}
-		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { }
+		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException) { }
 		return "commands: hold KEY[+KEY] FRAMES | wait FRAMES | cursor X Y | aim X Z | click LABEL";
 	}
 
