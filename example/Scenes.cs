@@ -57,11 +57,9 @@ public static class Scenes {
 		return go;
 	}
 
-	static AudioSource Voice (GameObject go) {
+	static void Voice (GameObject go) {
 		go.tag = "Audio";
-		AudioSource source = go.AddComponent<AudioSource>();
-		source.clip = new AudioClip { name = go.name, length = 2 };
-		return source;
+		go.AddComponent<AudioSource>().clip = new AudioClip { name = go.name, length = 2 };
 	}
 
 	static Color[] States () { return new[] { Color.red, Color.white }; }
