@@ -45,6 +45,7 @@ public class AudioTrigger : MonoBehaviour {
 		// on the next entry.
 		if (play && !source.isPlaying) {
 			PlayerPrefs.SetInt(sourceReference,1);
+			play = false;
 		}
 
 		if (Input.GetKeyDown (KeyCode.Backspace)) {

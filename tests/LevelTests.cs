@@ -126,6 +126,10 @@ public class LevelTests {
 		Place(5, 0);
 		Place(0, 10);
 		Assert.False(vo1.isPlaying);
+		Program.Hold("Backspace", 1);
+		Place(5, 0);
+		Place(0, 10);
+		Assert.True(vo1.isPlaying);
 
 		Get<BossHealth>("Boss").health = 200;
 		Program.Frames(2);
