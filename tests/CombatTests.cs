@@ -107,10 +107,8 @@ public class CombatTests {
 		Assert.Equal(6, archer.health);
 		Assert.False(Get<RangedEnemyMovement>("Archer").stunned);
 
-		Place(38.7f, -3);
-		Program.Aim(45, -3);
 		Program.Hold("Q", 1);
-		Program.Hold("Mouse0", 1);
+		Punch(40, -3);
 		Program.Frames(50);
 		Assert.True(Get<BasicEnemyMovement>("Grunt2").stunned);
 		Assert.True(Find("Grunt2").transform.position.x > 41);
@@ -120,10 +118,8 @@ public class CombatTests {
 	public void EnemiesFlashShowABarDieAndDropAPickup () {
 		Program.Start("Part1");
 		GameObject grunt = Find("Grunt1");
-		Place(38.7f, 3);
-		Program.Aim(45, 3);
 		Program.Hold("Q", 1);
-		Program.Hold("Mouse0", 1);
+		Punch(40, 3);
 		Assert.Equal(Color.red, grunt.GetComponent<Renderer>().material.color);
 		EnemyHealthBar bar = Engine.objects.Find(o => o.GetComponent<EnemyHealthBar>()?.eh == grunt.GetComponent<EnemyHealth>()).GetComponent<EnemyHealthBar>();
 		Assert.Equal(40, bar.GetComponent<Slider>().value);

@@ -8,7 +8,7 @@ public class FaultTests {
 	[Fact]
 	public void WavesCanBringEveryPrefab () {
 		Program.Start("Part1");
-		Find("WaveSpawner").GetComponent<SpawnEnemyWaves>().spawnTime = 0.02f;
+		Get<SpawnEnemyWaves>("WaveSpawner").spawnTime = 0.02f;
 		Program.Frames(20);
 		Assert.Contains(Engine.objects, o => o.name == "Brute(Clone)");
 	}
@@ -26,8 +26,8 @@ public class FaultTests {
 	[Fact]
 	public void NumericalTriggerPlaysOnce () {
 		Program.Start("Part1");
-		Find("Grunt1").GetComponent<EnemyHealth>().health = 0;
-		Find("Grunt2").GetComponent<EnemyHealth>().health = 0;
+		Get<EnemyHealth>("Grunt1").health = 0;
+		Get<EnemyHealth>("Grunt2").health = 0;
 		Program.Frames(3);
 		AudioSource voice = Find("VoiceOver3").audio;
 		Assert.True(voice.isPlaying);
@@ -54,7 +54,7 @@ public class FaultTests {
 		Assert.False(Find("Add1").activeSelf);
 		Program.Frames(5);
 		Assert.False(Find("Add1").activeSelf);
-		Find("Boss").GetComponent<BossHealth>().health = 150;
+		Get<BossHealth>("Boss").health = 150;
 		Program.Frames(2);
 		Assert.True(Find("Add1").activeSelf);
 		Assert.Equal(0, Engine.errors);
@@ -63,7 +63,7 @@ public class FaultTests {
 	[Fact]
 	public void StatusesAndFireWorkAgain () {
 		Program.Start("Part1");
-		EnemyHealth grunt = Find("Grunt1").GetComponent<EnemyHealth>();
+		EnemyHealth grunt = Get<EnemyHealth>("Grunt1");
 		grunt.burning = true;
 		Program.Frames(510);
 		Assert.False(grunt.burning);
@@ -88,7 +88,7 @@ public class FaultTests {
 		Program.Frames(50);
 		Assert.True(grunt.electric);
 
-		BossObjectiveHealth weak = Find("WeakPoint1").GetComponent<BossObjectiveHealth>();
+		BossObjectiveHealth weak = Get<BossObjectiveHealth>("WeakPoint1");
 		weak.electric = true;
 		Program.Frames(60);
 		health = weak.health;
@@ -96,7 +96,7 @@ public class FaultTests {
 		Program.Frames(2);
 		Assert.Equal(health - 1, weak.health);
 
-		BossHealth boss = Find("Boss").GetComponent<BossHealth>();
+		BossHealth boss = Get<BossHealth>("Boss");
 		boss.health = 1000;
 		boss.burning = true;
 		Program.Frames(1510);
@@ -115,29 +115,25 @@ public class FaultTests {
 	[Fact]
 	public void PunchesSetStatuses () {
 		Program.Start("Part1");
-		EnemyHealth grunt1 = Find("Grunt1").GetComponent<EnemyHealth>();
+		EnemyHealth grunt1 = Get<EnemyHealth>("Grunt1");
 		grunt1.health = 250;
-		Place(38.7f, 3);
-		Program.Aim(45, 3);
-		Program.Hold("Mouse0", 1);
+		Punch(40, 3);
 		// 100, and the first tick of the burn.
 		Assert.Equal(147, grunt1.health);
 		Assert.True(grunt1.burning);
 
-		Place(38.7f, -3);
-		Program.Aim(45, -3);
 		Program.Hold("Q", 1);
-		Program.Hold("Mouse0", 1);
+		Punch(40, -3);
 		Program.Frames(5);
-		Assert.True(Find("Grunt2").GetComponent<EnemyHealth>().flung);
+		Assert.True(Get<EnemyHealth>("Grunt2").flung);
 		Assert.True(Find("Grunt2").transform.position.x > 40.5f);
 	}
 
 	[Fact]
 	public void PropFlashesRedThenWhite () {
 		Program.Start("Part1");
-		Renderer pylon = Find("Pylon1").GetComponent<Renderer>();
-		Find("Pylon1").GetComponent<PropHealth>().Hurt(10);
+		Renderer pylon = Get<Renderer>("Pylon1");
+		Get<PropHealth>("Pylon1").Hurt(10);
 		Assert.Equal(Color.red, pylon.material.color);
 		Program.Frames(26);
 		Assert.Equal(Color.white, pylon.material.color);

@@ -6,12 +6,6 @@ using static Scene;
 // Jobs 12 to 16 and 18 to 20: barriers, the boss, spawners, voice-overs, camera, fire, HUD, start.
 public class LevelTests {
 
-	static void Punch (float x, float z) {
-		Place(x - 1.3f, z);
-		Program.Aim(x + 5, z);
-		Program.Hold("Mouse0", 1);
-	}
-
 	[Fact]
 	public void BarriersOpenAsTheirObjectivesFall () {
 		Program.Start("Part1");

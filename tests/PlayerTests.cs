@@ -99,8 +99,7 @@ public class PlayerTests {
 
 		// The portal at (40, 10) takes F only while the player is inside.
 		Program.Hold("F", 1);
-		Player().transform.position = new Vector3(40, 0, 10);
-		Program.Frames(1);
+		Place(40, 10);
 		Program.Hold("F", 1);
 		Program.Frames(1);
 		Assert.Equal("Part3-1", Application.loadedLevelName);

@@ -12,4 +12,11 @@ public static class Scene {
 		Player().transform.position = new Vector3(x, 0, z);
 		Program.Frames(1);
 	}
+
+	// Stands west of x, z and hits it with the left power.
+	public static void Punch (float x, float z) {
+		Place(x - 1.3f, z);
+		Program.Aim(x + 5, z);
+		Program.Hold("Mouse0", 1);
+	}
 }
