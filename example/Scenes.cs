@@ -43,10 +43,8 @@ public static class Scenes {
 	}
 
 	static GameObject UI (string name, GameObject parent, string tag = "Untagged") {
-		GameObject go = new GameObject(name);
-		go.tag = tag;
+		GameObject go = Obj(name, 0, 0, tag, parent);
 		go.AddComponent<RectTransform>();
-		if (parent != null) go.transform.SetParent(parent.transform);
 		return go;
 	}
 
