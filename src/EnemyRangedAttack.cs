@@ -35,7 +35,7 @@ public class EnemyRangedAttack : MonoBehaviour {
 			Vector3 dir = target.transform.position-transform.position;
 			dir.Normalize();
 			if (attackTimer >= attackGap) {
-				GameObject spawnedP=Instantiate(projectile,transform.position+Vector3.up,Quaternion.Euler(dir)) as GameObject;
+				GameObject spawnedP=Instantiate(projectile,transform.position+Vector3.up,Quaternion.LookRotation(dir)) as GameObject;
 				EnemyProjectile ep = spawnedP.GetComponent<EnemyProjectile>();
 				ep.destroyOnHit = true;
 				ep.damage=damage;

@@ -325,7 +325,7 @@ public class PlayerAttack : MonoBehaviour {
 			
 			attackDir.Normalize();
 			
-			Rigidbody shotProjectile = Instantiate (projectile, muzzle.position, Quaternion.Euler(attackDir)) as Rigidbody;
+			Rigidbody shotProjectile = Instantiate (projectile, muzzle.position, Quaternion.LookRotation(attackDir)) as Rigidbody;
 
 			if(shotProjectile.GetComponent<Projectile>() != null){
 
@@ -506,7 +506,7 @@ public class PlayerAttack : MonoBehaviour {
 					}
 					
 					
-					if(c.GetComponent<BossHealth>() != null){
+					if(c.GetComponent<BossHealth>() != null && c.GetComponent<BossObjectiveManager>().opening == true){
 						
 						c.GetComponent<BossHealth>().Hurt(damage);
 

@@ -83,7 +83,7 @@ public class PlayerControl : MonoBehaviour {
 			dX = 0;
 		}
 
-		mousePos = Camera.main.WorldToScreenPoint(Input.mousePosition);
+		mousePos = Input.mousePosition;
 		
 		objectPos = Camera.main.WorldToScreenPoint(transform.position);
 		
@@ -193,12 +193,6 @@ public class PlayerControl : MonoBehaviour {
 			
 			rigidbody.velocity = vel;
 
-			if(Input.GetButtonDown("Jump")){
-
-					StartCoroutine(Dodge());
-	
-			}
-			
 			// No branch matches when no key is held, so the last sprite and rotation stay.
 			if (dX == 0 && dZ == 1){
 				//Facing North
@@ -264,7 +258,19 @@ public class PlayerControl : MonoBehaviour {
 			}
 		}
 		
-		// This is checked outside the pause branch so that Escape can also unpause.
+		
+	}
+
+	// Presses are read here, once a frame: a frame may run no physics step, or several.
+	void Update () {
+
+		if(pause == false && Input.GetButtonDown("Jump")){
+
+				StartCoroutine(Dodge());
+	
+		}
+
+		// This is checked outside the pause check so that Escape can also unpause.
 		if (Input.GetKeyDown(KeyCode.Escape)){
 			
 			pause = !pause;
@@ -276,8 +282,6 @@ public class PlayerControl : MonoBehaviour {
 			playerUI.SetActive(false);
 			pauseScreen.SetActive(true);
 		}
-		
-		
 	}
 
 	/// <summary>

@@ -113,6 +113,7 @@ public class PropHealth : MonoBehaviour {
 		//Resets the timer
 		else {
 			deltaTime = 0;
+			lastFireDamage = -10f;
 			burning = false;
 		}
 	}
@@ -129,6 +130,7 @@ public class PropHealth : MonoBehaviour {
 		//Resets the timer
 		else {
 			deltaTime = 0;
+			lastElectricDamage = -10f;
 			electric = false;
 		}
 	}

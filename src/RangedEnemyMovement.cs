@@ -35,8 +35,8 @@ public class RangedEnemyMovement : MonoBehaviour {
 				moveAgent.SetDestination (transform.position + dirToCall);
 			}
 			else{
-				// Aims at the mirror point on the far side of the player.
-				moveAgent.SetDestination (player.transform.position + dirToCall );
+				// Aims at the point backOff from the player on its own side.
+				moveAgent.SetDestination (player.transform.position + dirToCall * (backOff / dirToCall.magnitude) );
 			}
 		}
 		else {

@@ -169,15 +169,18 @@ public class CombatTests {
 	}
 
 	[Fact]
-	public void RangedEnemiesBackOffAndShoot () {
+	public void RangedEnemiesCloseInBackOffAndShoot () {
 		Program.Start("Part1");
 		Place(30, 0);
 		Get<EnemyHealth>("Grunt1").health = 0;
 		Get<EnemyHealth>("Grunt2").health = 0;
-		Place(42.5f, 0);
+		// From afar it comes to backOff (5) from the player.
+		Program.Frames(200);
+		Assert.InRange(Find("Archer").transform.position.x, 34.5f, 35.5f);
+		Place(32, 0);
 		Program.Frames(50);
-		Assert.True(Find("Archer").transform.position.x > 47);
-		Program.Frames(230);
+		Assert.True(Find("Archer").transform.position.x > 36.5f);
+		Program.Frames(200);
 		Assert.Equal(90, Player().GetComponent<PlayerHealth>().health);
 	}
 

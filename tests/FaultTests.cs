@@ -105,6 +105,21 @@ public class FaultTests {
 		Program.Frames(2);
 		Assert.Equal(health - 10, boss.health);
 
+		PropHealth pylon = Get<PropHealth>("Pylon1");
+		pylon.electric = true;
+		Program.Frames(170);
+		health = pylon.health;
+		pylon.electric = true;
+		Program.Frames(2);
+		Assert.Equal(health - 1, pylon.health);
+		Program.Frames(170);
+		pylon.burning = true;
+		Program.Frames(260);
+		health = pylon.health;
+		pylon.burning = true;
+		Program.Frames(2);
+		Assert.Equal(health - 1, pylon.health);
+
 		PlayerHealth ph = Player().GetComponent<PlayerHealth>();
 		Place(30, 10);
 		Place(20, 0);

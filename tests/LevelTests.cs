@@ -40,12 +40,19 @@ public class LevelTests {
 
 	[Fact]
 	public void BossIsHurtOnlyWhileItsWeakPointsAreDown () {
-		Program.Start("Part1");
+		Program.Start("Part3-1");
 		BossHealth boss = Get<BossHealth>("Boss");
 		Find("Boss").transform.position = new Vector3(76, 0, 20);
 		Program.Hold("Q", 1);
 		Punch(75, 20);
 		Assert.Equal(300, boss.health);
+		// Nor by Flames, whose cone is the player's back: -z, as it has not turned.
+		Program.Hold("Q", 1);
+		Place(76, 22);
+		Program.Hold("Mouse0", 1);
+		Assert.Equal(300, boss.health);
+		Program.Hold("Q", 1);
+		Program.Hold("Q", 1);
 		Assert.False(Find("ExitPortal").activeSelf);
 
 		Program.Frames(80);

@@ -63,6 +63,13 @@ namespace UnityEngine {
 		}
 		public static Quaternion Euler (Vector3 e) { return Euler(e.x, e.y, e.z); }
 
+		// Turns forward onto dir, with no roll; a zero dir gives identity.
+		public static Quaternion LookRotation (Vector3 dir) {
+			float m = dir.magnitude;
+			if (m < 1e-5f) return identity;
+			return Euler((float)(-Math.Asin(dir.y / m) * 180 / Math.PI), (float)(Math.Atan2(dir.x, dir.z) * 180 / Math.PI), 0);
+		}
+
 		public static Quaternion Inverse (Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
