@@ -60,6 +60,16 @@ public class FaultTests {
 		Assert.Equal(0, Engine.errors);
 	}
 
+	// Sets a status, runs the frames, sets it again: its first tick takes tick off.
+	static void TicksAgain (System.Action set, System.Func<int> health, int frames, int tick) {
+		set();
+		Program.Frames(frames);
+		int before = health();
+		set();
+		Program.Frames(2);
+		Assert.Equal(before - tick, health());
+	}
+
 	[Fact]
 	public void StatusesAndFireWorkAgain () {
 		Program.Start("Part1");
@@ -73,12 +83,7 @@ public class FaultTests {
 		Assert.Equal(health - 3, grunt.health);
 		Program.Frames(510);
 
-		grunt.electric = true;
-		Program.Frames(340);
-		health = grunt.health;
-		grunt.electric = true;
-		Program.Frames(2);
-		Assert.Equal(health - 2, grunt.health);
+		TicksAgain(() => grunt.electric = true, () => grunt.health, 340, 2);
 		Program.Frames(340);
 
 		grunt.flung = true;
@@ -89,36 +94,16 @@ public class FaultTests {
 		Assert.True(grunt.electric);
 
 		BossObjectiveHealth weak = Get<BossObjectiveHealth>("WeakPoint1");
-		weak.electric = true;
-		Program.Frames(60);
-		health = weak.health;
-		weak.electric = true;
-		Program.Frames(2);
-		Assert.Equal(health - 1, weak.health);
+		TicksAgain(() => weak.electric = true, () => weak.health, 60, 1);
 
 		BossHealth boss = Get<BossHealth>("Boss");
 		boss.health = 1000;
-		boss.burning = true;
-		Program.Frames(1510);
-		health = boss.health;
-		boss.burning = true;
-		Program.Frames(2);
-		Assert.Equal(health - 10, boss.health);
+		TicksAgain(() => boss.burning = true, () => boss.health, 1510, 10);
 
 		PropHealth pylon = Get<PropHealth>("Pylon1");
-		pylon.electric = true;
+		TicksAgain(() => pylon.electric = true, () => pylon.health, 170, 1);
 		Program.Frames(170);
-		health = pylon.health;
-		pylon.electric = true;
-		Program.Frames(2);
-		Assert.Equal(health - 1, pylon.health);
-		Program.Frames(170);
-		pylon.burning = true;
-		Program.Frames(260);
-		health = pylon.health;
-		pylon.burning = true;
-		Program.Frames(2);
-		Assert.Equal(health - 1, pylon.health);
+		TicksAgain(() => pylon.burning = true, () => pylon.health, 260, 1);
 
 		PlayerHealth ph = Player().GetComponent<PlayerHealth>();
 		Place(30, 10);
