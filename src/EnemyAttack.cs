@@ -40,7 +40,7 @@ public class EnemyAttack : MonoBehaviour {
 
 	void OnTriggerExit(Collider other){
 		if(other.gameObject == target){
-			inRange=false;;
+			inRange=false;
 		}
 	}
 
