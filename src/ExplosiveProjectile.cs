@@ -32,8 +32,8 @@ public class ExplosiveProjectile : MonoBehaviour {
 						ElementalDamage(damageType, eh);
 					}
 
-					if(hit.collider.GetComponent<PropHealth>()!=null && hit.collider.GetComponent<PropHealth>().enabled){
-						hit.collider.GetComponent<PropHealth>().Hurt(damage);
+					if(hit.GetComponent<PropHealth>()!=null && hit.GetComponent<PropHealth>().enabled){
+						hit.GetComponent<PropHealth>().Hurt(damage);
 					}
 				
 					if(hit.GetComponent<BossObjectiveHealth>()!=null){

@@ -258,7 +258,7 @@ public class PlayerAttack : MonoBehaviour {
 				// walking them.
 				hits = Physics.RaycastAll(muzzle.position, dirE);
 				
-				var objs = from RaycastHit e in hits orderby e.distance select(e);
+				var objs = from e in hits orderby e.distance select(e);
 				
 				foreach (RaycastHit objHit in objs){
 					
@@ -421,36 +421,36 @@ public class PlayerAttack : MonoBehaviour {
 			
 			if (c.tag == "Enemy" && c.isTrigger == false){
 				
-				if(c.GetComponent<Collider>().GetComponent<EnemyHealth>() != null){
+				if(c.GetComponent<EnemyHealth>() != null){
 
-					c.GetComponent<Collider>().GetComponent<EnemyHealth>().Hurt(damage);
+					c.GetComponent<EnemyHealth>().Hurt(damage);
 
-					ElementalDamage(damageType, c.GetComponent<Collider>().GetComponent<EnemyHealth>());
+					ElementalDamage(damageType, c.GetComponent<EnemyHealth>());
 				}
 				
-				if(c.GetComponent<Collider>().GetComponent<PropHealth>() != null){
+				if(c.GetComponent<PropHealth>() != null){
 					
-					if(c.GetComponent<Collider>().GetComponent<PropHealth>().enabled == true){
+					if(c.GetComponent<PropHealth>().enabled == true){
 
-						c.GetComponent<Collider>().GetComponent<PropHealth>().Hurt(damage);
+						c.GetComponent<PropHealth>().Hurt(damage);
 						
 					}	
 					
 				}
 				
-				if(c.GetComponent<Collider>().GetComponent<BossObjectiveHealth>() != null){
+				if(c.GetComponent<BossObjectiveHealth>() != null){
 					
-					c.GetComponent<Collider>().GetComponent<BossObjectiveHealth>().Hurt(damage);
+					c.GetComponent<BossObjectiveHealth>().Hurt(damage);
 				}
 				
 				
-				if(c.GetComponent<Collider>().GetComponent<BossHealth>() != null){
+				if(c.GetComponent<BossHealth>() != null){
 					
-					if(c.GetComponent<Collider>().GetComponent<BossObjectiveManager>().opening == true){
+					if(c.GetComponent<BossObjectiveManager>().opening == true){
 						
-						c.GetComponent<Collider>().GetComponent<BossHealth>().Hurt(damage);
+						c.GetComponent<BossHealth>().Hurt(damage);
 
-						BossElementalDamage(damageType, c.GetComponent<Collider>().GetComponent<BossHealth>());
+						BossElementalDamage(damageType, c.GetComponent<BossHealth>());
 						
 					}
 					
@@ -488,11 +488,11 @@ public class PlayerAttack : MonoBehaviour {
 						ElementalDamage(damageType, c.GetComponent<EnemyHealth>());
 					}
 					
-					if(c.GetComponent<Collider>().GetComponent<PropHealth>() != null){
+					if(c.GetComponent<PropHealth>() != null){
 						
-						if(c.GetComponent<Collider>().GetComponent<PropHealth>().enabled == true){
+						if(c.GetComponent<PropHealth>().enabled == true){
 
-							c.GetComponent<Collider>().GetComponent<PropHealth>().Hurt(damage);
+							c.GetComponent<PropHealth>().Hurt(damage);
 							
 						}	
 						

@@ -26,9 +26,9 @@ public class Projectile : MonoBehaviour {
 					other.GetComponent<EnemyHealth>().Hurt(damage);
 					ElementalDamage(damageType, other.GetComponent<EnemyHealth>());
 				}
-				if(other.collider.GetComponent<PropHealth>() != null && other.collider.GetComponent<PropHealth>().enabled)
+				if(other.GetComponent<PropHealth>() != null && other.GetComponent<PropHealth>().enabled)
 				{
-					other.collider.GetComponent<PropHealth>().Hurt(damage);
+					other.GetComponent<PropHealth>().Hurt(damage);
 				}
 				if(other.GetComponent<BossObjectiveHealth>() != null)
 				{
