@@ -186,9 +186,9 @@ public class EnemyHealth : MonoBehaviour {
 	public void Flung(){
 		if (fireOnce) {
 			Vector3 playerPos = GameObject.FindGameObjectWithTag ("Player").transform.position;
-			Vector3 dirToCall = this.transform.position - playerPos;
+			Vector3 awayFromPlayer = this.transform.position - playerPos;
 			// The force grows with distance, because the direction vector is not normalised.
-			rigidbody.AddForce (dirToCall * flingForce, ForceMode.Impulse);
+			rigidbody.AddForce (awayFromPlayer * flingForce, ForceMode.Impulse);
 		}
 		deltaTime += Time.deltaTime;
 		// fireOnce blocks a second impulse on later frames until the fling ends.

@@ -29,14 +29,14 @@ public class RangedEnemyMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (!eh.dead && !era.isFiring && !stunned) {
-			Vector3 dirToCall = transform.position - player.transform.position;
-			if(dirToCall.magnitude <= backOff){
+			Vector3 awayFromPlayer = transform.position - player.transform.position;
+			if(awayFromPlayer.magnitude <= backOff){
 				// Moves one more offset-length further away from the player.
-				moveAgent.SetDestination (transform.position + dirToCall);
+				moveAgent.SetDestination (transform.position + awayFromPlayer);
 			}
 			else{
 				// Aims at the point backOff from the player on its own side.
-				moveAgent.SetDestination (player.transform.position + dirToCall * (backOff / dirToCall.magnitude) );
+				moveAgent.SetDestination (player.transform.position + awayFromPlayer * (backOff / awayFromPlayer.magnitude) );
 			}
 		}
 		else {
