@@ -13,7 +13,7 @@ public class EnemyHealth : MonoBehaviour {
 	GameObject healthBarInst;
 	GameObject healthDropInst;
 	private float offSet;
-	private EnemyHealthBar ebh;
+	private EnemyHealthBar ehb;
 	public Color[] states;
 	public int health;
 	private int startingHealth; 
@@ -61,10 +61,10 @@ public class EnemyHealth : MonoBehaviour {
 		healthBarInst = Instantiate(healthBar) as GameObject;
 		// Requires an object tagged PlayerUI in the scene to hold the bar.
 		healthBarInst.transform.SetParent (GameObject.FindGameObjectWithTag ("PlayerUI").transform);
-		ebh = healthBarInst.GetComponent<EnemyHealthBar>();
-		ebh.eh = this;
-		ebh.xScale = 0.2f;
-		ebh.yScale = 0.05f;
+		ehb = healthBarInst.GetComponent<EnemyHealthBar>();
+		ehb.eh = this;
+		ehb.xScale = 0.2f;
+		ehb.yScale = 0.05f;
 		// Draws the bar 15% of the screen height above the enemy's screen position.
 		offSet = Screen.height * 0.15f;
 		fireTime = startingHealth / 10.0f;
@@ -81,8 +81,8 @@ public class EnemyHealth : MonoBehaviour {
 	protected void Update () {
 		// Runs every frame, even after death, until Destroy takes effect.
 		Vector3 pos = Camera.main.WorldToScreenPoint (transform.position);
-		ebh.xPos = pos.x;
-		ebh.yPos = pos.y + offSet;
+		ehb.xPos = pos.x;
+		ehb.yPos = pos.y + offSet;
 
 		if (burning) {
 			OnFire ();
