@@ -38,7 +38,7 @@ public class EnemyHealth : MonoBehaviour {
 	float lastFireDamage=-10.0f;
 	float delay=1.0f;
 	float lastElectricDamage = -10.0f;
-	bool fireOnce=true;
+	bool flingOnce=true;
 
 	// Use this for initialization
 	protected void Awake () {
@@ -184,16 +184,16 @@ public class EnemyHealth : MonoBehaviour {
 	/// Applies one impulse away from the player, then stuns for flingStunTime.
 	/// </summary>
 	public void Flung(){
-		if (fireOnce) {
+		if (flingOnce) {
 			Vector3 playerPos = GameObject.FindGameObjectWithTag ("Player").transform.position;
 			Vector3 awayFromPlayer = this.transform.position - playerPos;
 			// The force grows with distance, because the direction vector is not normalised.
 			rigidbody.AddForce (awayFromPlayer * flingForce, ForceMode.Impulse);
 		}
 		deltaTime += Time.deltaTime;
-		// fireOnce blocks a second impulse on later frames until the fling ends.
+		// flingOnce blocks a second impulse on later frames until the fling ends.
 		if(deltaTime>0.0f)
-			fireOnce = false;
+			flingOnce = false;
 
 		if (deltaTime <= flingStunTime) {
 			if(bem!=null){
@@ -208,7 +208,7 @@ public class EnemyHealth : MonoBehaviour {
 		else {
 			flung=false;
 			deltaTime=0;
-			fireOnce = true;
+			flingOnce = true;
 			if(bem!=null){
 				bem.stunned=false;
 			}

@@ -42,7 +42,7 @@ public class PropHealth : MonoBehaviour {
 	private float flingForce; //force to fling object away	
 	private float flingStunTime; //stun time after fling
 	
-	private bool fireOnce = true; //ensures the fling only happens once
+	private bool flingOnce = true; //ensures the fling only happens once
 
 	/// <summary>
 	/// Example: startingHealth 300 gives 30 s of fire at 10 per tick and 20 s of shock at 7 per
@@ -140,7 +140,7 @@ public class PropHealth : MonoBehaviour {
 	/// normalized.
 	/// </summary>
 	public void Flung() {
-		if(fireOnce) {
+		if(flingOnce) {
 			
 			Vector3 playerPos = GameObject.FindGameObjectWithTag ("Player").transform.position;
 			Vector3 throwDir = transform.position - playerPos;
@@ -148,7 +148,7 @@ public class PropHealth : MonoBehaviour {
 		}
 		deltaTime += Time.deltaTime;
 		if(deltaTime > 0) {
-			fireOnce = false;
+			flingOnce = false;
 		}
 	}
 }
