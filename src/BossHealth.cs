@@ -24,7 +24,7 @@ public class BossHealth : MonoBehaviour {
 	float electricTime;
 	int electricDamage;
 	
-	float lastDamage=-10.0f;
+	float lastFireDamage=-10.0f;
 	float delay=1.0f;
 	float lastElectricDamage = -10.0f;
 	
@@ -98,17 +98,17 @@ public class BossHealth : MonoBehaviour {
 		// duration faster.
 		if (deltaTime <= fireTime) {
 			// Damage at most once per delay (1 s); the -10 start lets the first tick land at once.
-			if(deltaTime > delay + lastDamage){
+			if(deltaTime > delay + lastFireDamage){
 				Hurt(fireDamage);
 				Debug.Log(this.gameObject.name + " is burning");
-				lastDamage = deltaTime;
+				lastFireDamage = deltaTime;
 			}
 		}
 
 		else {
-			// lastDamage is reset too, so a later burn ticks like the first.
+			// lastFireDamage is reset too, so a later burn ticks like the first.
 			deltaTime=0;
-			lastDamage = -10.0f;
+			lastFireDamage = -10.0f;
 			burning = false;
 		}
 	}

@@ -24,7 +24,7 @@ public class BossObjectiveHealth : MonoBehaviour {
 	float electricTime;
 	int electricDamage;
 	
-	float lastDamage=-10.0f;
+	float lastFireDamage=-10.0f;
 	float delay=1.0f;
 	float lastElectricDamage = -10.0f;
 	
@@ -75,16 +75,16 @@ public class BossObjectiveHealth : MonoBehaviour {
 	public void OnFire(){
 		deltaTime += Time.deltaTime;
 		if (deltaTime <= fireTime) {
-			if(deltaTime > delay + lastDamage){
+			if(deltaTime > delay + lastFireDamage){
 				Hurt(fireDamage);
 				Debug.Log(this.gameObject.name + " is burning");
-				lastDamage = deltaTime;
+				lastFireDamage = deltaTime;
 			}
 		}
 		
 		else {
 			deltaTime=0;
-			lastDamage = -10.0f;
+			lastFireDamage = -10.0f;
 			burning = false;
 		}
 	}
