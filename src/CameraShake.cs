@@ -17,7 +17,7 @@ public class CameraShake : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (shake > 0){
-			Camera.main.transform.localPosition = new Vector3(Random.insideUnitSphere.x * shakeAmount, Random.insideUnitSphere.y * shakeAmount, -20);
+			Camera.main.transform.localPosition = new Vector3(Random.insideUnitSphere.x * shakeAmount, Random.insideUnitSphere.y * shakeAmount, posMem.z);
 			// With decreaseFactor 1, shake counts down in seconds; a shake of 2 lasts 2 s.
 			shake -= Time.deltaTime * decreaseFactor;
 		}
